@@ -13,11 +13,11 @@ namespace QREncode
         static int Main(string[] args)
         {
             IBarcodeReader reader = new BarcodeReader();
-            reader.TryHarder = false;
+            reader.Options.TryHarder = false;
             ((BarcodeReader)reader).AutoRotate = true;
 
-            reader.PossibleFormats = new List<BarcodeFormat>();
-            reader.PossibleFormats.Add(BarcodeFormat.QR_CODE);
+            reader.Options.PossibleFormats = new List<BarcodeFormat>();
+            reader.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
 
             BarcodeFormat format = BarcodeFormat.QR_CODE;
 
