@@ -21,6 +21,12 @@ namespace Tests
 
         private Document Format(Document formatted) => host.Operations.FormatDocument(Guid.NewGuid(), formatted);
 
+        private void AssertPrintedUnchanged(string data)
+        {
+            var formatted = Receipt(data);
+            Assert.Same(formatted, Format(formatted));
+        }
+
         /// <summary>
         /// The plug-in as the host creates it, posting to this test's port, with its button pressed.
         /// </summary>
@@ -54,8 +60,7 @@ namespace Tests
 
                 // The button is back to its default, so the next receipt is printed unchanged.
                 Assert.False(host.Operations.Buttons.Values.Single().IsChecked);
-                var next = Receipt(OrderId + "/58");
-                Assert.Same(next, Format(next));
+                AssertPrintedUnchanged(OrderId + "/58");
                 Assert.Single(server.Receipts);
             }
         }
@@ -65,8 +70,7 @@ namespace Tests
         {
             using (StartPlugin(press: false))
             {
-                var formatted = Receipt(OrderId + "/57");
-                Assert.Same(formatted, Format(formatted));
+                AssertPrintedUnchanged(OrderId + "/57");
                 Assert.Empty(server.Receipts);
             }
         }
@@ -78,8 +82,7 @@ namespace Tests
         {
             using (StartPlugin())
             {
-                var formatted = Receipt(data);
-                Assert.Same(formatted, Format(formatted));
+                AssertPrintedUnchanged(data);
                 Assert.Contains("[Warning from DigitalReceipt] Cannot show QR-code: receipt template section data is incorrect", host.Output);
                 Assert.Empty(server.Receipts);
             }
@@ -90,8 +93,7 @@ namespace Tests
         {
             using (StartPlugin(listen: false))
             {
-                var formatted = Receipt(OrderId + "/57");
-                Assert.Same(formatted, Format(formatted));
+                AssertPrintedUnchanged(OrderId + "/57");
                 Assert.Contains("Attempt #" + Settings.Default.MaxRetryCount + "...", host.Output);
                 Assert.DoesNotContain("Attempt #" + (Settings.Default.MaxRetryCount + 1), host.Output);
                 Assert.Contains("[Warning from DigitalReceipt] Cannot show QR-code: sending order no.57 to cloud error", host.Output);
