@@ -30,13 +30,14 @@ namespace Tests
         /// <summary>
         /// The plug-in as the host creates it, posting to this test's port, with its button pressed.
         /// </summary>
-        private DigitalReceiptPlugin StartPlugin(bool listen = true, bool press = true)
+        private DigitalReceiptPlugin StartPlugin(bool listen = true, bool press = true, bool checkedByDefault = false)
         {
             if (listen)
             {
                 server = new ReceiptServer("http://127.0.0.1:" + port + "/");
             }
             Settings.Default["EInvoiceServerUrl"] = "http://127.0.0.1:" + port;
+            Settings.Default["QrButtonCheckedByDefault"] = checkedByDefault;
             var plugin = new DigitalReceiptPlugin();
             if (press)
             {
@@ -72,6 +73,16 @@ namespace Tests
             {
                 AssertPrintedUnchanged(OrderId + "/57");
                 Assert.Empty(server.Receipts);
+            }
+        }
+
+        [Fact]
+        public void Button_checked_by_default_sends_the_receipt_unpressed()
+        {
+            using (StartPlugin(press: false, checkedByDefault: true))
+            {
+                Assert.Equal("nodoc", Format(Receipt(OrderId + "/57")).Markup.Name.LocalName);
+                Assert.Single(server.Receipts);
             }
         }
 

@@ -23,7 +23,7 @@ namespace Resto.Front.Api.MENA.DigitalReceipt
     internal sealed class DigitalReceipt : IDisposable
     {
         private Guid paymentScreenButtonId;
-        private bool paymentScreenButtonIsChecked;
+        private bool paymentScreenButtonIsChecked = Settings.Default.QrButtonCheckedByDefault;
         private readonly CompositeDisposable subscriptions = new CompositeDisposable();
         private readonly ReceiptSender receiptSender = new ReceiptSender();
         private readonly QrManager qrManager = new QrManager();
