@@ -16,6 +16,7 @@ namespace Resto.Front.Api.MENA.KdsTopItemsPlugin
     {
         private static Thread _windowThread;
         private static ItemsWindow _window;
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public static void ShowOrUpdate(Dictionary<Dish, decimal> items)
         {
             // A new window thread starts on the first call, and again whenever the previous thread
@@ -26,7 +27,8 @@ namespace Resto.Front.Api.MENA.KdsTopItemsPlugin
                 {
                     _window = new ItemsWindow();
                     _window.UpdateData(items);
-                    _window.ShowDialog();
+                    _window.Closed += (s, e) => System.Windows.Threading.Dispatcher.CurrentDispatcher.InvokeShutdown();
+                    _window.Show();
                     System.Windows.Threading.Dispatcher.Run();
                 });
                 // WPF windows need an STA thread.
