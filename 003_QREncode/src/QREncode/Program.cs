@@ -21,9 +21,9 @@ namespace QREncode
 
             BarcodeFormat format = BarcodeFormat.QR_CODE;
 
-            // With no arguments, reading args[1] throws, and the catch turns that into exit code
-            // 1. Otherwise the format stays QR_CODE.
-            if (args.Length == 0)
+            // With fewer than two arguments, reading args[1] throws, and the catch turns that into
+            // exit code 1. Otherwise the format stays QR_CODE.
+            if (args.Length < 2)
             {
                 try {
                     format = (BarcodeFormat)Enum.Parse(typeof(BarcodeFormat), args[1], true);
