@@ -60,6 +60,7 @@ namespace Resto.Front.Api.MENA.DigitalReceipt
         {
             var qrBitmap = GenerateQrCodeBitmap(data);
             var bitmapImage = ConvertBitmapToBitmapImage(qrBitmap);
+            qrBitmap.Dispose();
             var image = ConvertBitmapImageToImage(bitmapImage);
 
             var screens = System.Windows.Forms.Screen.AllScreens;
