@@ -58,9 +58,9 @@ namespace Resto.Front.Api.MENA.KdsTopItemsPlugin
 
 		public void UpdateData(IEnumerable<KeyValuePair<Dish, decimal>> items)
 		{
-			// Items is called from the timer thread but must change on the window's thread. Invoke
-			// blocks the caller until the list is rebuilt.
-			Dispatcher.Invoke((Action)(() =>
+			// UpdateData is called from the timer thread, but the list must change on the window's
+			// thread. Invoke blocks the caller until the list is rebuilt.
+			Dispatcher.Invoke(() =>
 			{
 				_listBox.Items.Clear();
 				foreach (var pair in items
@@ -74,7 +74,7 @@ namespace Resto.Front.Api.MENA.KdsTopItemsPlugin
 						pair.Value);
 					_listBox.Items.Add(line);
 				}
-			}));
+			});
 		}
 	}
 }
