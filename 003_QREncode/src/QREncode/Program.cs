@@ -12,9 +12,9 @@ namespace QREncode
 
         static int Main(string[] args)
         {
-            IBarcodeReader reader = new BarcodeReader();
+            BarcodeReader reader = new BarcodeReader();
             reader.Options.TryHarder = false;
-            ((BarcodeReader)reader).AutoRotate = true;
+            reader.AutoRotate = true;
 
             reader.Options.PossibleFormats = new List<BarcodeFormat>();
             reader.Options.PossibleFormats.Add(BarcodeFormat.QR_CODE);
@@ -33,8 +33,7 @@ namespace QREncode
             }
 
             Bitmap img = Encode(args[0], format);
-            Image qr = img;
-            qr.Save(args[1], ImageFormat.Bmp);
+            img.Save(args[1], ImageFormat.Bmp);
             return 0;
         }
 
