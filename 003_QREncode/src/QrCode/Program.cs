@@ -78,8 +78,7 @@ namespace QrCode
                 }
 
                 bitmap.Save(ms, ImageFormat.Jpeg);
-                var bytes = ms.ToArray();
-                File.WriteAllBytes(output, bytes);
+                File.WriteAllBytes(output, ms.ToArray());
                 Console.Out.WriteLine("Wrote QR code to " + output);
             }
         }

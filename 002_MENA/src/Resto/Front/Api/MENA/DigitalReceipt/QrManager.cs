@@ -138,8 +138,7 @@ namespace Resto.Front.Api.MENA.DigitalReceipt
                 },
                 Renderer = new BitmapRenderer()
             };
-            var bitmap = writer.Write(data);
-            return bitmap;
+            return writer.Write(data);
         }
 
         public void Dispose()
